@@ -1,0 +1,57 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class enemy : MonoBehaviour {
+    private Animator anim;
+    Rigidbody2D myBody;
+    [SerializeField] private GameObject beam;
+    [SerializeField] private GameObject blast;
+
+    private string blast_animation = "blast";
+    [SerializeField] private Transform pos;
+    [SerializeField] private float speed = 10;
+    GameObject spwanedbeam;
+    GameObject spwanedblast;
+    public float score = 0; // Use this for initialization
+    void Awake()
+    {
+        // The Animator is read from the blast prefab, not from the spawned copy, so SetBool on hit
+        // changes the prefab's animator.
+        anim = blast.GetComponent<Animator>();
+    }
+    void Start () {
+        myBody = GetComponent<Rigidbody2D> ();
+        StartCoroutine(firee());
+    }
+    void Update () {
+    }
+    void FixedUpdate()
+    {
+        // Horizontal velocity is overwritten every physics step, while vertical velocity is left
+        // to physics.
+        myBody.velocity = new Vector2(-speed, myBody.velocity.y);
+    }
+    private void OnTriggerEnter2D(Collider2D collision){
+        if ((collision.gameObject.CompareTag("bullet") || collision.gameObject.CompareTag("player1"))){
+            // Destroy takes effect at the end of the frame, so the blast spawn and the score call
+            // below still run.
+            Destroy(this.gameObject);
+                spwanedblast = Instantiate(blast);
+                spwanedblast.transform.position = pos.position;
+                anim.SetBool(blast_animation, true);
+            {
+                scoreboard.instance.AddPoint();
+            }
+        }
+        if (collision.gameObject.CompareTag("absorb1"))
+            Destroy (this.gameObject); 
+    }
+        IEnumerator firee () {
+        while (true)
+        { yield return new WaitForSeconds(Random.Range(2,3));
+        spwanedbeam = Instantiate (beam);
+        spwanedbeam.transform.position = pos.position;
+        }
+    }
+}

@@ -1,0 +1,152 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class player: MonoBehaviour
+{
+    public float timer;
+    private Animator anim;
+    private string blast_animation = "blast";
+    private float movementY,movementX;
+    [SerializeField] private float moveForce = 5f;
+
+    [SerializeField] private GameObject bullet;
+    [SerializeField] private GameObject blast;
+    [SerializeField] private GameObject light_stike;
+    [SerializeField] private Transform pos;
+    SpriteRenderer colorr;
+    public Text damagetext;
+    GameObject spwanedbullet;
+    GameObject spwanedblast;
+    GameObject spawnedlight;
+
+    private bool fire = true;
+    private bool fire1 = true;
+    Scene currentScene;
+
+void Awake() {
+}
+    void Start ()
+    {
+        currentScene = SceneManager.GetActiveScene();
+        // Level 1 allows a shot every 0.3 seconds; every other scene waits 0.8 seconds between
+        // shots.
+        if (SceneManager.GetSceneByName("level 1") == currentScene)
+        {
+            timer = 0.3f;
+        }else
+        {
+            timer = 0.8f;
+        }
+        anim = blast.GetComponent<Animator>();
+        colorr = GetComponent<SpriteRenderer>();
+    }
+    void Update () {
+        movement ();
+        // The fire flag stays false until the cooldown in firee ends, so holding or mashing Space
+        // cannot beat the timer.
+        if (Input.GetKeyDown (KeyCode.Space) && fire == true) {
+               StartCoroutine(firee ());
+        }
+        // The light strike exists only in level 2, with its own one-second cooldown flag.
+        if (SceneManager.GetSceneByName("level 2") == currentScene)
+        {
+            if (Input.GetKeyDown(KeyCode.LeftShift) || (Input.GetKeyDown(KeyCode.RightShift)))
+            {
+                if (fire1 == true)
+                    StartCoroutine(firee_light());
+            }
+        }
+    }  IEnumerator OnTriggerEnter2D(Collider2D collision)
+    {
+        int damageeetext;
+        // Damage is parsed back from the UI text, so the text must always hold a plain integer or
+        // Convert.ToInt32 throws.
+        damageeetext = System.Convert.ToInt32(damagetext.text);
+
+        if (collision.gameObject.CompareTag("beams"))
+        {
+            // The check uses damage from before this hit, so the player is destroyed on the hit
+            // after damage reaches 100, not the hit that reaches it.
+            if (damageeetext >= 100)
+            {
+                Destroy(this.gameObject);
+                spwanedblast = Instantiate(blast);
+                spwanedblast.transform.position = pos.position;
+                anim.SetBool(blast_animation, true);
+            }
+            scoreboard.instance.Damagebeam();
+            // The sprite flashes black twice over 0.3 seconds; the original color is saved first
+            // so it can be put back.
+            Color orgcol = colorr.color;
+            colorr.color = Color.black;
+            yield return new WaitForSeconds(0.1f);
+            colorr.color = orgcol;
+
+            yield return new WaitForSeconds(0.1f);
+            colorr.color = Color.black;
+            yield return new WaitForSeconds(0.1f);
+            colorr.color = orgcol; 
+        }
+        if (collision.gameObject.CompareTag("greenbeam"))
+        { 
+            if (damageeetext >= 100)
+            { 
+                Destroy(this.gameObject);
+                spwanedblast = Instantiate(blast);
+                spwanedblast.transform.position = pos.position;
+                anim.SetBool(blast_animation, true);
+            }
+            // A green beam adds 50, so from 0 damage two hits reach 100 and a third destroys the
+            // player.
+            scoreboard.instance.Damagegreenbeam();
+            Color orgcol = colorr.color;
+            colorr.color = Color.black;
+            yield return new WaitForSeconds(0.1f);
+            colorr.color = orgcol;
+
+            yield return new WaitForSeconds(0.1f);
+            colorr.color = Color.black;
+            yield return new WaitForSeconds(0.1f);
+            colorr.color = orgcol; 
+        }
+        // Touching an enemy destroys the player at once, whatever the damage.
+        if (collision.gameObject.CompareTag("enemy")) { 
+
+             Destroy(this.gameObject);
+                spwanedblast = Instantiate(blast);
+                spwanedblast.transform.position = pos.position;
+            anim.SetBool(blast_animation, true);
+        }
+
+    }
+      [SerializeField] IEnumerator firee() {
+        fire = false;
+        spwanedbullet = Instantiate(bullet);
+        spwanedbullet.transform.position = pos.position;
+        yield return new WaitForSeconds(timer);
+        fire = true;
+
+    }
+    IEnumerator firee_light () {
+        fire1 = false;
+        spawnedlight = Instantiate (light_stike);
+        spawnedlight.transform.position = pos.position;
+        yield return new WaitForSeconds(1f);
+        Destroy (spawnedlight);
+        fire1 = true;
+    }
+    void movement (){
+        movementY = Input.GetAxis ("Vertical");
+        float PlayerYPosition = transform.position.y;
+        // Upward input is ignored above 4.35 and downward input below -4.35, so the player stays
+        // inside that band while still able to move back.
+        if(PlayerYPosition > 4.35f && movementY > 0 || PlayerYPosition < -4.35f && movementY<0){
+            transform.position += new Vector3 (0, 0, 0) * Time.deltaTime * moveForce;
+        }else{
+        transform.position += new Vector3 (0, movementY, 0) * Time.deltaTime * moveForce;
+        }
+    }
+}
