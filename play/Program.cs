@@ -45,10 +45,13 @@ return 0;
 static bool Number(string text, out float value) =>
     float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 
+static T Find<T>() where T : Component =>
+    Engine.objects.Select(go => go.GetComponent<T>()).FirstOrDefault(c => c != null);
+
 // A UI button: calls that public method of the scene's mainmenu_controller.
 static void Click(string method)
 {
-    var menu = Engine.objects.Select(go => go.GetComponent<mainmenu_controller>()).FirstOrDefault(c => c != null);
+    var menu = Find<mainmenu_controller>();
     var action = typeof(mainmenu_controller).GetMethod(method, Type.EmptyTypes);
     if (menu == null || action == null || action.ReturnType != typeof(void))
     {
@@ -60,7 +63,7 @@ static void Click(string method)
 
 static string Status()
 {
-    var board = Engine.objects.Select(go => go.GetComponent<scoreboard>()).FirstOrDefault(c => c != null);
+    var board = Find<scoreboard>();
     var ship = Engine.objects.FirstOrDefault(go => go.CompareTag("player1"));
     string status = $"{Time.time:0.00}s \"{SceneManager.GetActiveScene().name}\"";
     if (board != null)
