@@ -16,8 +16,8 @@ public class enemy : MonoBehaviour {
     public float score = 0; // Use this for initialization
     void Awake()
     {
-        // The Animator is read from the blast prefab, not from the spawned copy, so SetBool on hit
-        // changes the prefab's animator.
+        // The Animator is read from the blast prefab; on a hit it is taken from the spawned copy,
+        // so SetBool changes the copy's animator.
         anim = blast.GetComponent<Animator>();
     }
     void Start () {
@@ -39,6 +39,7 @@ public class enemy : MonoBehaviour {
             Destroy(this.gameObject);
                 spwanedblast = Instantiate(blast);
                 spwanedblast.transform.position = pos.position;
+                anim = spwanedblast.GetComponent<Animator>();
                 anim.SetBool(blast_animation, true);
             {
                 scoreboard.instance.AddPoint();

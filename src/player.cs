@@ -75,6 +75,7 @@ void Awake() {
                 Destroy(this.gameObject);
                 spwanedblast = Instantiate(blast);
                 spwanedblast.transform.position = pos.position;
+                anim = spwanedblast.GetComponent<Animator>();
                 anim.SetBool(blast_animation, true);
             }
             scoreboard.instance.Damagebeam();
@@ -97,6 +98,7 @@ void Awake() {
                 Destroy(this.gameObject);
                 spwanedblast = Instantiate(blast);
                 spwanedblast.transform.position = pos.position;
+                anim = spwanedblast.GetComponent<Animator>();
                 anim.SetBool(blast_animation, true);
             }
             // A green beam adds 50, so from 0 damage two hits reach 100 and a third destroys the
@@ -118,6 +120,7 @@ void Awake() {
              Destroy(this.gameObject);
                 spwanedblast = Instantiate(blast);
                 spwanedblast.transform.position = pos.position;
+            anim = spwanedblast.GetComponent<Animator>();
             anim.SetBool(blast_animation, true);
         }
 

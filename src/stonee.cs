@@ -10,8 +10,8 @@ public class stonee : MonoBehaviour {
     [SerializeField] private GameObject blast;
     void Awake()
     {
-        // The Animator comes from the blast prefab, so the hit sets the flag on the prefab rather
-        // than on the spawned blast.
+        // The Animator comes from the blast prefab; a hit points it at the spawned blast's own
+        // before it sets the flag.
         anim = blast.GetComponent<Animator>();
     }
     // Use this for initialization
@@ -30,6 +30,7 @@ public class stonee : MonoBehaviour {
             Destroy(this.gameObject);
                 spwanedblast = Instantiate(blast);
                 spwanedblast.transform.position = pos.position;
+                anim = spwanedblast.GetComponent<Animator>();
                 anim.SetBool(blast_animation, true);
             {
                 // A stone scores the same 5 points as an enemy.

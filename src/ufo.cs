@@ -51,6 +51,7 @@ public class ufo : MonoBehaviour {
             Destroy(this.gameObject);
                 spwanedblast = Instantiate(blast);
                 spwanedblast.transform.position = pos.position;
+                anim = spwanedblast.GetComponent<Animator>();
                 anim.SetBool(blast_animation, true);
             {
                 // A saucer is worth 10 points, twice an enemy or a stone.

@@ -243,6 +243,7 @@ public class JobTests
         Engine.Run(0.8f);
         Assert.Equal("20", Score);
         Assert.Equal(3, Count("blast"));
+        Assert.All(Engine.objects.Where(go => go.name == "blast"), go => Assert.True(go.GetComponent<Animator>().GetBool("blast")));
         Engine.Run(1);
         Assert.Equal(0, Count("blast"));
     }

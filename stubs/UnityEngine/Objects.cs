@@ -70,7 +70,7 @@ namespace UnityEngine
         public void Set(string field, object value) =>
             GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(this, value);
 
-        internal Component Copy() => (Component)MemberwiseClone();
+        internal virtual Component Copy() => (Component)MemberwiseClone();
 
         // Points references to the original object and its components at the copy's own.
         internal void Relink(GameObject from, GameObject to)
@@ -120,8 +120,17 @@ namespace UnityEngine
 
     public class Animator : Component
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void SetBool(string name, bool value) => bools[name] = value;
+        public bool GetBool(string name) => bools.TryGetValue(name, out var value) && value;
+
+        // A copy starts with its own parameters, all unset.
+        internal override Component Copy()
+        {
+            var copy = (Animator)base.Copy();
+            copy.bools = new Dictionary<string, bool>();
+            return copy;
+        }
     }
 
     public class SpriteRenderer : Component
