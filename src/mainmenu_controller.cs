@@ -14,19 +14,15 @@ public class mainmenu_controller : MonoBehaviour
     {
         // A new coroutine starts every frame; once the player is gone, each waits 1.5 seconds and
         // loads the Gameover scene.
-        StartCoroutine(Gameoverrrr());
-    }    public IEnumerator Gameoverrrr()
+        StartCoroutine(Gameover());
+    }    public IEnumerator Gameover()
     {
-        // Both checks test the same thing: the player reference has become null after the player
-        // object was destroyed.
-        if (!(player != null))
+        // The player reference compares equal to null once the player object is destroyed.
+        if (player == null)
         {
-            if (player ==null)
-            {
-                currentScene = SceneManager.GetActiveScene();
-                yield return new WaitForSeconds(1.5f);
-                SceneManager.LoadScene("Gameover");
-            }
+            currentScene = SceneManager.GetActiveScene();
+            yield return new WaitForSeconds(1.5f);
+            SceneManager.LoadScene("Gameover");
         }
     }
     public void PlayGameL1()
