@@ -16,14 +16,14 @@ public class player: MonoBehaviour
     [SerializeField] private GameObject blast;
     [SerializeField] private GameObject light_stike;
     [SerializeField] private Transform pos;
-    SpriteRenderer colorr;
+    SpriteRenderer spriteRenderer;
     public Text damagetext;
     GameObject spwanedbullet;
     GameObject spwanedblast;
     GameObject spawnedlight;
 
     private bool fire = true;
-    private bool fire1 = true;
+    private bool fire_light = true;
     Scene currentScene;
 
 void Awake() {
@@ -41,36 +41,35 @@ void Awake() {
             timer = 0.8f;
         }
         anim = blast.GetComponent<Animator>();
-        colorr = GetComponent<SpriteRenderer>();
+        spriteRenderer = GetComponent<SpriteRenderer>();
     }
     void Update () {
         movement ();
-        // The fire flag stays false until the cooldown in firee ends, so holding or mashing Space
+        // The fire flag stays false until the cooldown in shoot ends, so holding or mashing Space
         // cannot beat the timer.
         if (Input.GetKeyDown (KeyCode.Space) && fire == true) {
-               StartCoroutine(firee ());
+               StartCoroutine(shoot ());
         }
         // The light strike exists only in level 2, with its own one-second cooldown flag.
         if (SceneManager.GetSceneByName("level 2") == currentScene)
         {
             if (Input.GetKeyDown(KeyCode.LeftShift) || (Input.GetKeyDown(KeyCode.RightShift)))
             {
-                if (fire1 == true)
-                    StartCoroutine(firee_light());
+                if (fire_light == true)
+                    StartCoroutine(shoot_light());
             }
         }
     }  IEnumerator OnTriggerEnter2D(Collider2D collision)
     {
-        int damageeetext;
         // Damage is parsed back from the UI text, so the text must always hold a plain integer or
         // Convert.ToInt32 throws.
-        damageeetext = System.Convert.ToInt32(damagetext.text);
+        int damage = System.Convert.ToInt32(damagetext.text);
 
         if (collision.gameObject.CompareTag("beams"))
         {
             // The check uses damage from before this hit, so the player is destroyed on the hit
             // after damage reaches 100, not the hit that reaches it.
-            if (damageeetext >= 100)
+            if (damage >= 100)
             {
                 Destroy(this.gameObject);
                 spwanedblast = Instantiate(blast);
@@ -81,19 +80,19 @@ void Awake() {
             scoreboard.instance.Damagebeam();
             // The sprite flashes black twice over 0.3 seconds; the original color is saved first
             // so it can be put back.
-            Color orgcol = colorr.color;
-            colorr.color = Color.black;
+            Color orgcol = spriteRenderer.color;
+            spriteRenderer.color = Color.black;
             yield return new WaitForSeconds(0.1f);
-            colorr.color = orgcol;
+            spriteRenderer.color = orgcol;
 
             yield return new WaitForSeconds(0.1f);
-            colorr.color = Color.black;
+            spriteRenderer.color = Color.black;
             yield return new WaitForSeconds(0.1f);
-            colorr.color = orgcol; 
+            spriteRenderer.color = orgcol; 
         }
         if (collision.gameObject.CompareTag("greenbeam"))
         { 
-            if (damageeetext >= 100)
+            if (damage >= 100)
             { 
                 Destroy(this.gameObject);
                 spwanedblast = Instantiate(blast);
@@ -104,15 +103,15 @@ void Awake() {
             // A green beam adds 50, so from 0 damage two hits reach 100 and a third destroys the
             // player.
             scoreboard.instance.Damagegreenbeam();
-            Color orgcol = colorr.color;
-            colorr.color = Color.black;
+            Color orgcol = spriteRenderer.color;
+            spriteRenderer.color = Color.black;
             yield return new WaitForSeconds(0.1f);
-            colorr.color = orgcol;
+            spriteRenderer.color = orgcol;
 
             yield return new WaitForSeconds(0.1f);
-            colorr.color = Color.black;
+            spriteRenderer.color = Color.black;
             yield return new WaitForSeconds(0.1f);
-            colorr.color = orgcol; 
+            spriteRenderer.color = orgcol; 
         }
         // Touching an enemy destroys the player at once, whatever the damage.
         if (collision.gameObject.CompareTag("enemy")) { 
@@ -125,7 +124,7 @@ void Awake() {
         }
 
     }
-      [SerializeField] IEnumerator firee() {
+      IEnumerator shoot() {
         fire = false;
         spwanedbullet = Instantiate(bullet);
         spwanedbullet.transform.position = pos.position;
@@ -133,13 +132,13 @@ void Awake() {
         fire = true;
 
     }
-    IEnumerator firee_light () {
-        fire1 = false;
+    IEnumerator shoot_light () {
+        fire_light = false;
         spawnedlight = Instantiate (light_stike);
         spawnedlight.transform.position = pos.position;
         yield return new WaitForSeconds(1f);
         Destroy (spawnedlight);
-        fire1 = true;
+        fire_light = true;
     }
     void movement (){
         movementY = Input.GetAxis ("Vertical");
@@ -147,7 +146,7 @@ void Awake() {
         // Upward input is ignored above 4.35 and downward input below -4.35, so the player stays
         // inside that band while still able to move back.
         if(PlayerYPosition > 4.35f && movementY > 0 || PlayerYPosition < -4.35f && movementY<0){
-            transform.position += new Vector3 (0, 0, 0) * Time.deltaTime * moveForce;
+            transform.position += Vector3.zero * Time.deltaTime * moveForce;
         }else{
         transform.position += new Vector3 (0, movementY, 0) * Time.deltaTime * moveForce;
         }
