@@ -22,7 +22,7 @@ public class enemy : MonoBehaviour {
     }
     void Start () {
         myBody = GetComponent<Rigidbody2D> ();
-        StartCoroutine(firee());
+        StartCoroutine(shoot());
     }
     void Update () {
     }
@@ -48,7 +48,7 @@ public class enemy : MonoBehaviour {
         if (collision.gameObject.CompareTag("absorb1"))
             Destroy (this.gameObject); 
     }
-        IEnumerator firee () {
+        IEnumerator shoot () {
         while (true)
         { yield return new WaitForSeconds(Random.Range(2,3));
         spwanedbeam = Instantiate (beam);

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 public class ufo : MonoBehaviour {
     private string blast_animation = "blast";
     private Animator anim;
-    Rigidbody2D myBody,myBody1;
+    Rigidbody2D myBody,beamBody;
     [SerializeField] private GameObject greenbeam;
     [SerializeField] private GameObject blast;
     [SerializeField] private Transform pos;
@@ -19,7 +19,7 @@ public class ufo : MonoBehaviour {
     public float score = 0;
     public int numSelectors = 8;
     /// <summary>
-    /// These are impulses indexed by x in firee; only index 3, (10,10), is used there, up and to
+    /// These are impulses indexed by x in shoot; only index 3, (10,10), is used there, up and to
     /// the right.
     /// </summary>
     public Vector2[] direction= {new Vector2(0,-10),
@@ -38,7 +38,7 @@ public class ufo : MonoBehaviour {
         currentScene = SceneManager.GetActiveScene();
         spawnedgreenbeam = new GameObject[numSelectors];
         myBody = GetComponent<Rigidbody2D> ();
-        StartCoroutine(firee ());
+        StartCoroutine(shoot ());
     }
     void Update () {
     }
@@ -61,7 +61,7 @@ public class ufo : MonoBehaviour {
         if (collision.gameObject.CompareTag("absorb1"))
             Destroy (this.gameObject); 
     }
-    IEnumerator firee ()
+    IEnumerator shoot ()
     {
         while(true)
         {
@@ -70,12 +70,12 @@ public class ufo : MonoBehaviour {
         if (SceneManager.GetSceneByName("level 3") == currentScene)
         { for (int x=3;x<4;x++){
         spawnedgreenbeam[x] = Instantiate (greenbeam);
-        myBody1 = spawnedgreenbeam[x].GetComponent<Rigidbody2D> ();
+        beamBody = spawnedgreenbeam[x].GetComponent<Rigidbody2D> ();
         spawnedgreenbeam[x].transform.position = pos.position;
-        myBody1.AddForce (direction[x], ForceMode2D.Impulse);
+        beamBody.AddForce (direction[x], ForceMode2D.Impulse);
         // The z angle is -x*45-270, which is -405 degrees for x equal to 3, the same as -45
         // degrees.
-        spawnedgreenbeam[x].transform.eulerAngles = new Vector3(spawnedgreenbeam[x].transform.eulerAngles.x, spawnedgreenbeam[x].transform.eulerAngles.y, ((-1)*x*45)-270);
+        spawnedgreenbeam[x].transform.eulerAngles = new Vector3(spawnedgreenbeam[x].transform.eulerAngles.x, spawnedgreenbeam[x].transform.eulerAngles.y, -x*45-270);
                 Debug.Log(x);
                 Debug.Log(direction[x]);
 
@@ -86,9 +86,9 @@ public class ufo : MonoBehaviour {
                 // Outside level 3 the beam gets a leftward impulse of speed here and another from
                 // greembeam's own Awake, so both add up.
                 spwanedgreenbeam = Instantiate(greenbeam);
-                myBody1 = spwanedgreenbeam.GetComponent<Rigidbody2D>();
+                beamBody = spwanedgreenbeam.GetComponent<Rigidbody2D>();
                 spwanedgreenbeam.transform.position = pos.position;
-                myBody1.AddForce(new Vector2(-speed, 0), ForceMode2D.Impulse);
+                beamBody.AddForce(new Vector2(-speed, 0), ForceMode2D.Impulse);
             }
 
         }
