@@ -14,7 +14,7 @@ public class enemyspawner : MonoBehaviour {
     [SerializeField] private Transform pos;
     [SerializeField] private float speed1 = 10, speed2 = 5, speed3 = 5;
     Rigidbody2D myBody1, myBody2, myBody3;
-    bool level1 = false;
+    bool ufoLevel = false;
 
     void Awake()
     {
@@ -23,30 +23,30 @@ public class enemyspawner : MonoBehaviour {
         // velocity on the prefabs.
         myBody1 = this.enemy.GetComponent<Rigidbody2D>();
         myBody2 = stone.GetComponent<Rigidbody2D>();
-        // level1 turns true in every scene except "level 1", so the saucer spawning and movement
+        // ufoLevel turns true in every scene except "level 1", so the saucer spawning and movement
         // below run only outside level 1.
         if (SceneManager.GetSceneByName("level 1") != currentScene)
         {
             myBody3 = this.ufo.GetComponent<Rigidbody2D>();
-            level1 = true;
+            ufoLevel = true;
         }
 
     }
     void Start () {
         StartCoroutine(enemysp ());
         StartCoroutine(stonesp ());
-        // The ufo prefab's body is only fetched when level1 is true, so move3 and saucer spawning
+        // The ufo prefab's body is only fetched when ufoLevel is true, so move3 and saucer spawning
         // must stay behind the same flag.
-        if (level1)
+        if (ufoLevel)
         {
-            StartCoroutine(greenbeamsp());
+            StartCoroutine(ufosp());
         }
     }
     void FixedUpdate()
     {
         move1();
         move2();
-        if (level1)
+        if (ufoLevel)
             move3();
     }
     IEnumerator enemysp () {
@@ -69,7 +69,7 @@ public class enemyspawner : MonoBehaviour {
             spawnedstone.transform.position = pos.position + new Vector3 (0,Random.Range (-4.5f,4.5f),0);
         }
     }
-    IEnumerator greenbeamsp () {
+    IEnumerator ufosp () {
         while (true)
         {
             yield return new WaitForSeconds(Random.Range (2,5));
