@@ -8,13 +8,13 @@ public class blasttt : MonoBehaviour {
     // Use this for initialization
     void Start () {
         anim = GetComponent<Animator>();
-        StartCoroutine(SpawnFire ());
+        StartCoroutine(EndBlast ());
     }
     /// <summary>
     /// Waits one second for the blast animation to play, then destroys this object, so the loop
     /// body never runs twice.
     /// </summary>
-    IEnumerator SpawnFire () {
+    IEnumerator EndBlast () {
         while (true)
         {
             yield return new WaitForSeconds(1f);
